@@ -20,6 +20,7 @@ public class ExcelUtilsTests
     {
         Assert.Equal("abc", ExcelUtils.GetCellValue(Cell("abc")));
         Assert.Equal("3.25", ExcelUtils.GetCellValue(Cell(3.25)));
+        Assert.Equal("-5", ExcelUtils.GetCellValue(Cell(-5.0, "0;[Red]-0")));
         Assert.Equal("7", ExcelUtils.GetCellValue(Cell(7)));
         Assert.Equal("True", ExcelUtils.GetCellValue(Cell(true)));
         var date = new DateTime(2024, 3, 5);
@@ -36,5 +37,7 @@ public class ExcelUtilsTests
         Assert.True(ExcelUtils.WeThinkItsDisplayedAsDate(Cell(1.0, "yyyy-mm-dd")));
         Assert.False(ExcelUtils.WeThinkItsDisplayedAsDate(Cell(1.0, "General")));
         Assert.False(ExcelUtils.WeThinkItsDisplayedAsDate(Cell(1.0, "0.00")));
+        Assert.False(ExcelUtils.WeThinkItsDisplayedAsDate(Cell(1.0, "0 \"days\"")));
+        Assert.True(ExcelUtils.WeThinkItsDisplayedAsDate(Cell(1.0, "[mm]:ss")));
     }
 }

@@ -2,6 +2,7 @@ using OfficeOpenXml;
 using System;
 using System.Globalization;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace ExcelGridData
 {
@@ -29,6 +30,7 @@ namespace ExcelGridData
             string dataTypeFormat = c.Style.Numberformat?.Format;
             if (!string.IsNullOrWhiteSpace(dataTypeFormat))
             {
+                dataTypeFormat = Regex.Replace(dataTypeFormat, @"\[[^hms\]][^\]]*\]|""[^""]*""|[\\_*].", "");
                 if (dataTypeFormat.Contains("m") || dataTypeFormat.Contains("d") || dataTypeFormat.Contains("y"))
                 {
                     return true;
