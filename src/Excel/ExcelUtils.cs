@@ -66,7 +66,7 @@ namespace ExcelGridData
                 double result = 0;
                 try
                 {
-                    result = (double)Convert.ToDouble(cell.Value);
+                    result = Convert.ToDouble(cell.Value);
                 }
                 catch { }
                 return result.ToString(CultureInfo.InvariantCulture);
